@@ -241,6 +241,7 @@ namespace guncellemeprg_v2
         {
             try
             {
+                System.IO.Directory.CreateDirectory(@"c:\\\\prg1");
                 System.IO.FileStream f = new System.IO.FileStream(@"c:\\\\prg1\\\\versiyon.txt", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
                 f.Close();
             }

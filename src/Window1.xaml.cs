@@ -22,9 +22,8 @@ namespace guncellemeprg_v2 {
         private void Button_Click(object sender, RoutedEventArgs e) {
             if (klasortxt.Text != "") {
                 if (versiyon != "") {
-                    // Replaces any existing file. The constructor throws if the prg1 folder does
-                    // not exist. The file holds the edition name, a bare "\n", then the folder
-                    // text.
+                    // Replaces any existing file. The file holds the edition name, a bare "\n",
+                    // then the folder text.
                     StreamWriter d = new StreamWriter("c:\\\\prg1\\\\versiyon.txt");
                     d.Write(versiyon);
                     d.Write("\n");
