@@ -47,6 +47,8 @@ namespace guncellemeprg_v2
                 Process compiler = new Process();
                 compiler.StartInfo = new ProcessStartInfo(@"Winrar.exe", @"e ""c:\" + klasorlbl.Content.ToString() + @"\karekodprg.rar""  ""c:\" + klasorlbl.Content.ToString() + @"""");
                 compiler.Start();
+                compiler.WaitForExit();
+                if (compiler.ExitCode != 0) { MessageBox.Show("GÜNCELLEME İŞLEMİ BAŞARISIZ", "HATA MESAJI", MessageBoxButton.OK, MessageBoxImage.Error); return; }
                 islemraporlbl.Content = "GÜNCELLEME İŞLEMİ TAMAMLANDI";
                 MessageBox.Show("GÜNCELLEME İŞLEMİ TAMAMLANDI", "BİLGİ MESAJI", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -55,6 +57,8 @@ namespace guncellemeprg_v2
                 Process compiler = new Process();
                 compiler.StartInfo = new ProcessStartInfo(@"Winrar.exe", @"e ""c:\" + klasorlbl.Content.ToString() + @"\karekodtoptan.rar""  ""c:\" + klasorlbl.Content.ToString() + @"""");
                 compiler.Start();
+                compiler.WaitForExit();
+                if (compiler.ExitCode != 0) { MessageBox.Show("GÜNCELLEME İŞLEMİ BAŞARISIZ", "HATA MESAJI", MessageBoxButton.OK, MessageBoxImage.Error); return; }
                 islemraporlbl.Content = "GÜNCELLEME İŞLEMİ TAMAMLANDI";
                 MessageBox.Show("GÜNCELLEME İŞLEMİ TAMAMLANDI", "BİLGİ MESAJI", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -63,6 +67,8 @@ namespace guncellemeprg_v2
                 Process compiler = new Process();
                 compiler.StartInfo = new ProcessStartInfo(@"Winrar.exe", @"e ""c:\" + klasorlbl.Content.ToString() + @"\karekodtoptan2.rar""  ""c:\" + klasorlbl.Content.ToString() + @"""");
                 compiler.Start();
+                compiler.WaitForExit();
+                if (compiler.ExitCode != 0) { MessageBox.Show("GÜNCELLEME İŞLEMİ BAŞARISIZ", "HATA MESAJI", MessageBoxButton.OK, MessageBoxImage.Error); return; }
                 islemraporlbl.Content = "GÜNCELLEME İŞLEMİ TAMAMLANDI";
                 MessageBox.Show("GÜNCELLEME İŞLEMİ TAMAMLANDI", "BİLGİ MESAJI", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -71,6 +77,8 @@ namespace guncellemeprg_v2
                 Process compiler = new Process();
                 compiler.StartInfo = new ProcessStartInfo(@"Winrar.exe", @"e ""c:\" + klasorlbl.Content.ToString() + @"\gurcom6.rar""  ""c:\" + klasorlbl.Content.ToString() + @"""");
                 compiler.Start();
+                compiler.WaitForExit();
+                if (compiler.ExitCode != 0) { MessageBox.Show("GÜNCELLEME İŞLEMİ BAŞARISIZ", "HATA MESAJI", MessageBoxButton.OK, MessageBoxImage.Error); return; }
                 islemraporlbl.Content = "GÜNCELLEME İŞLEMİ TAMAMLANDI";
                 MessageBox.Show("GÜNCELLEME İŞLEMİ TAMAMLANDI", "BİLGİ MESAJI", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -79,6 +87,8 @@ namespace guncellemeprg_v2
                 Process compiler = new Process();
                 compiler.StartInfo = new ProcessStartInfo(@"Winrar.exe", @"e ""c:\" + klasorlbl.Content.ToString() + @"\gurcom7.rar""  ""c:\" + klasorlbl.Content.ToString() + @"""");
                 compiler.Start();
+                compiler.WaitForExit();
+                if (compiler.ExitCode != 0) { MessageBox.Show("GÜNCELLEME İŞLEMİ BAŞARISIZ", "HATA MESAJI", MessageBoxButton.OK, MessageBoxImage.Error); return; }
                 islemraporlbl.Content = "GÜNCELLEME İŞLEMİ TAMAMLANDI";
                 MessageBox.Show("GÜNCELLEME İŞLEMİ TAMAMLANDI", "BİLGİ MESAJI", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -87,6 +97,8 @@ namespace guncellemeprg_v2
                 Process compiler = new Process();
                 compiler.StartInfo = new ProcessStartInfo(@"Winrar.exe", @"e ""c:\" + klasorlbl.Content.ToString() + @"\gurcom8.rar""  ""c:\" + klasorlbl.Content.ToString() + @"""");
                 compiler.Start();
+                compiler.WaitForExit();
+                if (compiler.ExitCode != 0) { MessageBox.Show("GÜNCELLEME İŞLEMİ BAŞARISIZ", "HATA MESAJI", MessageBoxButton.OK, MessageBoxImage.Error); return; }
                 islemraporlbl.Content = "GÜNCELLEME İŞLEMİ TAMAMLANDI";
                 MessageBox.Show("GÜNCELLEME İŞLEMİ TAMAMLANDI", "BİLGİ MESAJI", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -95,6 +107,8 @@ namespace guncellemeprg_v2
                 Process compiler = new Process();
                 compiler.StartInfo = new ProcessStartInfo(@"Winrar.exe", @"e ""c:\" + klasorlbl.Content.ToString() + @"\tic3.rar""  ""c:\" + klasorlbl.Content.ToString() + @"""");
                 compiler.Start();
+                compiler.WaitForExit();
+                if (compiler.ExitCode != 0) { MessageBox.Show("GÜNCELLEME İŞLEMİ BAŞARISIZ", "HATA MESAJI", MessageBoxButton.OK, MessageBoxImage.Error); return; }
                 islemraporlbl.Content = "GÜNCELLEME İŞLEMİ TAMAMLANDI";
                 MessageBox.Show("GÜNCELLEME İŞLEMİ TAMAMLANDI", "BİLGİ MESAJI", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -103,6 +117,8 @@ namespace guncellemeprg_v2
                 Process compiler = new Process();
                 compiler.StartInfo = new ProcessStartInfo(@"Winrar.exe", @"e ""c:\" + klasorlbl.Content.ToString() + @"\tic4.rar""  ""c:\" + klasorlbl.Content.ToString() + @"""");
                 compiler.Start();
+                compiler.WaitForExit();
+                if (compiler.ExitCode != 0) { MessageBox.Show("GÜNCELLEME İŞLEMİ BAŞARISIZ", "HATA MESAJI", MessageBoxButton.OK, MessageBoxImage.Error); return; }
                 islemraporlbl.Content = "GÜNCELLEME İŞLEMİ TAMAMLANDI";
                 MessageBox.Show("GÜNCELLEME İŞLEMİ TAMAMLANDI", "BİLGİ MESAJI", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -111,6 +127,8 @@ namespace guncellemeprg_v2
                 Process compiler = new Process();
                 compiler.StartInfo = new ProcessStartInfo(@"Winrar.exe", @"e ""c:\" + klasorlbl.Content.ToString() + @"\tic2.rar""  ""c:\" + klasorlbl.Content.ToString() + @"""");
                 compiler.Start();
+                compiler.WaitForExit();
+                if (compiler.ExitCode != 0) { MessageBox.Show("GÜNCELLEME İŞLEMİ BAŞARISIZ", "HATA MESAJI", MessageBoxButton.OK, MessageBoxImage.Error); return; }
                 islemraporlbl.Content = "GÜNCELLEME İŞLEMİ TAMAMLANDI";
                 MessageBox.Show("GÜNCELLEME İŞLEMİ TAMAMLANDI", "BİLGİ MESAJI", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -119,6 +137,8 @@ namespace guncellemeprg_v2
                 Process compiler = new Process();
                 compiler.StartInfo = new ProcessStartInfo(@"Winrar.exe", @"e ""c:\" + klasorlbl.Content.ToString() + @"\market3.rar""  ""c:\" + klasorlbl.Content.ToString() + @"""");
                 compiler.Start();
+                compiler.WaitForExit();
+                if (compiler.ExitCode != 0) { MessageBox.Show("GÜNCELLEME İŞLEMİ BAŞARISIZ", "HATA MESAJI", MessageBoxButton.OK, MessageBoxImage.Error); return; }
                 islemraporlbl.Content = "GÜNCELLEME İŞLEMİ TAMAMLANDI";
                 MessageBox.Show("GÜNCELLEME İŞLEMİ TAMAMLANDI", "BİLGİ MESAJI", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -127,6 +147,8 @@ namespace guncellemeprg_v2
                 Process compiler = new Process();
                 compiler.StartInfo = new ProcessStartInfo(@"Winrar.exe", @"e ""c:\" + klasorlbl.Content.ToString() + @"\market4.rar""  ""c:\" + klasorlbl.Content.ToString() + @"""");
                 compiler.Start();
+                compiler.WaitForExit();
+                if (compiler.ExitCode != 0) { MessageBox.Show("GÜNCELLEME İŞLEMİ BAŞARISIZ", "HATA MESAJI", MessageBoxButton.OK, MessageBoxImage.Error); return; }
                 islemraporlbl.Content = "GÜNCELLEME İŞLEMİ TAMAMLANDI";
                 MessageBox.Show("GÜNCELLEME İŞLEMİ TAMAMLANDI", "BİLGİ MESAJI", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -135,6 +157,8 @@ namespace guncellemeprg_v2
                 Process compiler = new Process();
                 compiler.StartInfo = new ProcessStartInfo(@"Winrar.exe", @"e ""c:\" + klasorlbl.Content.ToString() + @"\rest.rar""  ""c:\" + klasorlbl.Content.ToString() + @"""");
                 compiler.Start();
+                compiler.WaitForExit();
+                if (compiler.ExitCode != 0) { MessageBox.Show("GÜNCELLEME İŞLEMİ BAŞARISIZ", "HATA MESAJI", MessageBoxButton.OK, MessageBoxImage.Error); return; }
                 islemraporlbl.Content = "GÜNCELLEME İŞLEMİ TAMAMLANDI";
                 MessageBox.Show("GÜNCELLEME İŞLEMİ TAMAMLANDI", "BİLGİ MESAJI", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -142,17 +166,23 @@ namespace guncellemeprg_v2
 
 
         }
-        private void tbsguncelle(object sender, EventArgs e)
+        private void tbsguncelle(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            web.DownloadFileCompleted -= tbsguncelle;
+            web.DownloadProgressChanged -= Web2_DownloadProgressChanged;
+            if (e.Error != null) { islemraporlbl.Content = "İNDİRME İŞLEMİ BAŞARISIZ"; return; }
             File.Delete(@"C:\\prg1\\guncelleme.txt");
             web2.DownloadFileCompleted += hbtguncelle;
-            web3.DownloadProgressChanged += Web2_DownloadProgressChanged;
+            web2.DownloadProgressChanged += Web2_DownloadProgressChanged;
             Uri gecici = new Uri("http://updates.example/downloads/evvotia_tbs.exe");
             web2.DownloadFileAsync(gecici, @"C:\" + klasorlbl.Content + @"\gurcom_tbs.exe");
             progressBar1.Value = 50;
         }
-        private void hbtguncelle(object sender, EventArgs e)
+        private void hbtguncelle(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            ((WebClient)sender).DownloadFileCompleted -= hbtguncelle;
+            ((WebClient)sender).DownloadProgressChanged -= Web2_DownloadProgressChanged;
+            if (e.Error != null) { islemraporlbl.Content = "İNDİRME İŞLEMİ BAŞARISIZ"; return; }
             web3.DownloadFileCompleted += indirmebittimsj;
             Uri gecici = new Uri("\thttp://updates.example/downloads/evvotia_hbt.exe");
             web3.DownloadFileAsync(gecici, @"C:\" + klasorlbl.Content + @"\gurcom_hbt.exe");
@@ -176,21 +206,28 @@ namespace guncellemeprg_v2
             e.ProgressPercentage);
             progressBar1.Value = e.ProgressPercentage;
         }
-        private void hbtguncelle1(object sender, EventArgs e)
+        private void hbtguncelle1(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            web2.DownloadFileCompleted -= hbtguncelle1;
+            web2.DownloadProgressChanged -= Web2_DownloadProgressChanged;
+            if (e.Error != null) { islemraporlbl.Content = "İNDİRME İŞLEMİ BAŞARISIZ"; return; }
             web3.DownloadFileCompleted += indirmebittimsj1;
             web3.DownloadProgressChanged += Web2_DownloadProgressChanged;
             Uri gecici = new Uri("\thttp://updates.example/downloads/evvotia_hbt.exe");
             web3.DownloadFileAsync(gecici, @"C:\" + klasorlbl.Content + @"\gurcom_hbt.exe");
            
         }
-        private void indirmebittimsj1(object sender, EventArgs e)
+        private void indirmebittimsj1(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            web3.DownloadFileCompleted -= indirmebittimsj1;
+            web3.DownloadProgressChanged -= Web2_DownloadProgressChanged;
+            if (e.Error != null) { islemraporlbl.Content = "İNDİRME İŞLEMİ BAŞARISIZ"; return; }
             islemraporlbl.Content = "İndirme işlemi bitti.";
         }
-        private void indirmebittimsj(object sender, EventArgs e)
+        private void indirmebittimsj(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
-
+            web3.DownloadFileCompleted -= indirmebittimsj;
+            if (e.Error != null) { islemraporlbl.Content = "İNDİRME İŞLEMİ BAŞARISIZ"; return; }
             guncelle();
             islemraporlbl.Content = "İndirme işlemi bitti.";
         }
@@ -267,7 +304,8 @@ namespace guncellemeprg_v2
         }
         private void Web_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
-
+            web.DownloadFileCompleted -= Web_DownloadFileCompleted;
+            if (e.Error != null) { islemraporlbl.Content = "İNDİRME İŞLEMİ BAŞARISIZ"; return; }
 
             kontrol();
 
@@ -289,9 +327,12 @@ namespace guncellemeprg_v2
             }
 
         }
-        private void onlineac(object sender, EventArgs e)
+        private void onlineac(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            web4.DownloadFileCompleted -= onlineac;
+            web4.DownloadProgressChanged -= Web2_DownloadProgressChanged;
             onlineactiklandi = 0;
+            if (e.Error != null) { islemraporlbl.Content = "İNDİRME İŞLEMİ BAŞARISIZ"; return; }
             Process.Start(@"C:\\" + klasorlbl.Content + @"\onlinedestek.exe");
         }
         private void Button_Click_2(object sender, RoutedEventArgs e)
@@ -309,9 +350,12 @@ namespace guncellemeprg_v2
                 web5.DownloadFileAsync(gecici5, @"C:\" + klasorlbl.Content + @"\AnyDesk.exe");
             }
         }
-        private void anydeskac(object sender, EventArgs e)
+        private void anydeskac(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            web5.DownloadFileCompleted -= anydeskac;
+            web5.DownloadProgressChanged -= Web2_DownloadProgressChanged;
             anyactiklandi = 0;
+            if (e.Error != null) { islemraporlbl.Content = "İNDİRME İŞLEMİ BAŞARISIZ"; return; }
             Process.Start(@"C:\\" + klasorlbl.Content + @"\AnyDesk.exe");
         }
         private void kontrol()
@@ -453,6 +497,7 @@ namespace guncellemeprg_v2
         }
         private void Button_Click(object sender, RoutedEventArgs e)
         {
+            if (web.IsBusy || web2.IsBusy || web3.IsBusy) return;
 
             Process[] pIdList;
             pIdList = Process.GetProcesses();
