@@ -510,9 +510,9 @@ namespace guncellemeprg_v2
 
             if (prgdurum == 0)
             {
-                DateTime châtáirih = Convert.ToDateTime(label1.Content);
-                DateTime A = Convert.ToDateTime(label2.Content);
-                if (châtáirih <= A)
+                DateTime sonsurumtarihi = Convert.ToDateTime(label1.Content);
+                DateTime kurulusurumtarihi = Convert.ToDateTime(label2.Content);
+                if (sonsurumtarihi <= kurulusurumtarihi)
                 { tbsguncelle1(); MessageBox.Show("EN GÜNCEL SÜRÜMÜ KULLANIYORSUNUZ ANCAK KAREKOD VE E-FATURA DOSYALARI GÜNCELLENDİ", "VERSİYON BİLGİSİ", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                     Point bdfbdbrrnb = new Point(140, 151);
                     islemraporlbl.Content = "EN GÜNCEL SÜRÜMÜ KULLANIYORSUNUZ";
