@@ -514,7 +514,6 @@ namespace guncellemeprg_v2
                 DateTime kurulusurumtarihi = Convert.ToDateTime(label2.Content);
                 if (sonsurumtarihi <= kurulusurumtarihi)
                 { tbsguncelle1(); MessageBox.Show("EN GÜNCEL SÜRÜMÜ KULLANIYORSUNUZ ANCAK KAREKOD VE E-FATURA DOSYALARI GÜNCELLENDİ", "VERSİYON BİLGİSİ", MessageBoxButton.OK, MessageBoxImage.Asterisk);
-                    Point bdfbdbrrnb = new Point(140, 151);
                     islemraporlbl.Content = "EN GÜNCEL SÜRÜMÜ KULLANIYORSUNUZ";
                 }
                 else
@@ -522,7 +521,6 @@ namespace guncellemeprg_v2
 
                     if (versiyonlbl.Content.ToString() == "karekod")
                     {
-                        Point gh = new Point(205, 85);
                         islemraporlbl.Content = "İNDİRME DEVAM EDİYOR...";
 
                         web.DownloadFileCompleted += tbsguncelle;
@@ -533,7 +531,6 @@ namespace guncellemeprg_v2
                     }
                     else if (versiyonlbl.Content.ToString() == "karekodtoptan")
                     {
-                        Point gh = new Point(205, 85);
                         islemraporlbl.Content = "İNDİRME DEVAM EDİYOR...";
 
                         web.DownloadFileCompleted += tbsguncelle;
@@ -544,7 +541,6 @@ namespace guncellemeprg_v2
                     }
                     else if (versiyonlbl.Content.ToString() == "karekodtoptan2")
                     {
-                        Point gh = new Point(205, 85);
                         islemraporlbl.Content = "İNDİRME DEVAM EDİYOR...";
 
                         web.DownloadFileCompleted += tbsguncelle;
@@ -555,7 +551,6 @@ namespace guncellemeprg_v2
                     }
                     else if (versiyonlbl.Content.ToString() == "zirai6")
                     {
-                        Point gh = new Point(205, 85);
                         islemraporlbl.Content = "İNDİRME DEVAM EDİYOR...";
 
                         web.DownloadFileCompleted += tbsguncelle;
@@ -566,7 +561,6 @@ namespace guncellemeprg_v2
                     }
                     else if (versiyonlbl.Content.ToString() == "zirai7")
                     {
-                        Point gh = new Point(205, 85);
                         islemraporlbl.Content = "İNDİRME DEVAM EDİYOR...";
 
                         web.DownloadFileCompleted += tbsguncelle;
@@ -577,7 +571,6 @@ namespace guncellemeprg_v2
                     }
                     else if (versiyonlbl.Content.ToString() == "zirai8")
                     {
-                        Point gh = new Point(205, 85);
                         islemraporlbl.Content = "İNDİRME DEVAM EDİYOR...";
 
                         web.DownloadFileCompleted += tbsguncelle;
@@ -588,7 +581,6 @@ namespace guncellemeprg_v2
                     }
                     else if (versiyonlbl.Content.ToString() == "tic3")
                     {
-                        Point gh = new Point(205, 85);
                         islemraporlbl.Content = "İNDİRME DEVAM EDİYOR...";
 
                         web.DownloadFileCompleted += hbtguncelle;
@@ -599,7 +591,6 @@ namespace guncellemeprg_v2
                     }
                     else if (versiyonlbl.Content.ToString() == "tic4")
                     {
-                        Point gh = new Point(205, 85);
                         islemraporlbl.Content = "İNDİRME DEVAM EDİYOR...";
 
                         web.DownloadFileCompleted += hbtguncelle;
@@ -610,7 +601,6 @@ namespace guncellemeprg_v2
                     }
                     else if (versiyonlbl.Content.ToString() == "tic2")
                     {
-                        Point gh = new Point(205, 85);
                         islemraporlbl.Content = "İNDİRME DEVAM EDİYOR...";
 
                         web.DownloadFileCompleted += hbtguncelle;
@@ -621,7 +611,6 @@ namespace guncellemeprg_v2
                     }
                     else if (versiyonlbl.Content.ToString() == "market3")
                     {
-                        Point gh = new Point(205, 85);
                         islemraporlbl.Content = "İNDİRME DEVAM EDİYOR...";
 
                         web.DownloadFileCompleted += hbtguncelle;
@@ -632,7 +621,6 @@ namespace guncellemeprg_v2
                     }
                     else if (versiyonlbl.Content.ToString() == "market4")
                     {
-                        Point gh = new Point(205, 85);
                         islemraporlbl.Content = "İNDİRME DEVAM EDİYOR...";
 
                         web.DownloadFileCompleted += hbtguncelle;
@@ -643,7 +631,6 @@ namespace guncellemeprg_v2
                     }
                     else if (versiyonlbl.Content.ToString() == "rest")
                     {
-                        Point gh = new Point(205, 85);
                         islemraporlbl.Content = "İNDİRME DEVAM EDİYOR...";
 
                         web.DownloadFileCompleted += hbtguncelle;
