@@ -184,7 +184,7 @@ namespace guncellemeprg_v2
             ((WebClient)sender).DownloadProgressChanged -= Web2_DownloadProgressChanged;
             if (e.Error != null) { islemraporlbl.Content = "İNDİRME İŞLEMİ BAŞARISIZ"; return; }
             web3.DownloadFileCompleted += indirmebittimsj;
-            Uri gecici = new Uri("\thttp://updates.example/downloads/evvotia_hbt.exe");
+            Uri gecici = new Uri("http://updates.example/downloads/evvotia_hbt.exe");
             web3.DownloadFileAsync(gecici, @"C:\" + klasorlbl.Content + @"\gurcom_hbt.exe");
         }
         private void tbsguncelle1()
@@ -213,7 +213,7 @@ namespace guncellemeprg_v2
             if (e.Error != null) { islemraporlbl.Content = "İNDİRME İŞLEMİ BAŞARISIZ"; return; }
             web3.DownloadFileCompleted += indirmebittimsj1;
             web3.DownloadProgressChanged += Web2_DownloadProgressChanged;
-            Uri gecici = new Uri("\thttp://updates.example/downloads/evvotia_hbt.exe");
+            Uri gecici = new Uri("http://updates.example/downloads/evvotia_hbt.exe");
             web3.DownloadFileAsync(gecici, @"C:\" + klasorlbl.Content + @"\gurcom_hbt.exe");
            
         }
